@@ -49,27 +49,26 @@ namespace VeldaTix
 
         private void checkBoxF1_CheckedChanged(object sender, EventArgs e)
         {
-            // Checking reserves the "GDFOcx" feature, but unchecking releases "polygel", so each
-            // handler path names a different feature.
+            // Checking reserves the "polygel" feature and unchecking releases it.
             if (this.checkBoxF1.Checked)
             {
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 // The native call writes its message into this buffer, which holds 200 characters;
                 // a zero return counts as success.
                 StringBuilder OutMsg = new StringBuilder(200);
-                if (CheckOut("GDFOcx", OutMsg) == 0)
+                if (CheckOut("polygel", OutMsg) == 0)
                 { 
                     this.pictureBoxF1.BackColor = System.Drawing.Color.Lime;
                     this.labelFlexMsgs.Text = OutMsg.ToString();
                 }
                 else
                 {
-                    this.pictureBoxF1.BackColor = System.Drawing.Color.Red;
                     // Clearing the box from inside its own handler raises CheckedChanged again,
-                    // and that nested call runs the uncheck path and sets the message, which the
-                    // text below then overwrites.
+                    // and that nested call runs the uncheck path and sets the colour and message,
+                    // which the red and the text below then overwrite.
                     this.checkBoxF1.Checked = false;
-                    this.labelFlexMsgs.Text = "GDFOcx not checked out.";
+                    this.pictureBoxF1.BackColor = System.Drawing.Color.Red;
+                    this.labelFlexMsgs.Text = "polygel not checked out.";
                 }
 
                 // The wait cursor is restored only after both outcomes, so the cursor stays busy
