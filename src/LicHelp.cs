@@ -38,8 +38,7 @@ namespace VeldaTix
             //初始化
             try
             {
-                int status;
-                status = Initialize();
+                Initialize();
             }
             catch (Exception e)
             {
